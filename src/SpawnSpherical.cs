@@ -30,8 +30,8 @@ public class SpawnSpherical : MonoBehaviour {
         // gap between spawns varies.
         if (timer >= Random.Range(lowerLimit, upperLimit))
         {
-            // The <= comparison lets 21 ghosts spawn when the total is 20.
-            if (amountSpawned <= totalToSpawn)
+            // Ghosts spawn until totalToSpawn have appeared.
+            if (amountSpawned < totalToSpawn)
             {
                 int i = Random.Range(0, ghostSprites.Count);
 
