@@ -34,8 +34,8 @@ public class EnableCardboard : MonoBehaviour {
             else
                 _spriteIndex = 0;
         }
-        
-        // The float index is truncated, so 2.9 shows sprite 2. The clamps above keep it inside the
+        _spriteIndex = Mathf.Clamp(_spriteIndex, 0, CardboardSprites.Length - 1);
+        // The float index is truncated, so 2.9 shows sprite 2. The clamp above keeps it inside the
         // array.
         CardboardButtonImage.sprite = CardboardSprites[(int)_spriteIndex];
 

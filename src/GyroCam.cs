@@ -70,10 +70,10 @@ public class GyroCam : MonoBehaviour {
 
 	public void SetManualInput()
 	{
+        _stopManualTimer = 0;
         if(ManualInput == true)
 		    return;
 
-        _stopManualTimer = 0;
 
 
 

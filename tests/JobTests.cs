@@ -93,12 +93,13 @@ public class JobTests {
         Near(new Vector3(0, -1, 0), camera.forward);
         Program.Run("gyro 0.7071068 0 0 0.7071068");
         Near(new Vector3(0, 0, -1), camera.forward);
-        // A long drag down stops at looking straight down.
+        // A long drag down stops at looking straight down; Look within the blend back keeps it.
         Program.Run("tap Look");
         Program.Run("drag 0 0");
         Program.Run("drag 0 -10000 wait 30");
+        Program.Run("mouse 0 0 tap Gyro");
+        Program.Run("tap Look wait 11");
         Near(new Vector3(0, -1, 0), camera.forward);
-        Program.Run("mouse 0 0");
         Program.Run("tap Gyro wait 11");
         Near(new Vector3(0, 0, -1), camera.forward);
 
