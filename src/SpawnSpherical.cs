@@ -35,7 +35,7 @@ public class SpawnSpherical : MonoBehaviour {
             {
                 int i = Random.Range(0, ghostSprites.Count);
 
-                GameObject ghostClone = Instantiate(ghostSprites[i], InstantiateRandom() + playerPosition , Quaternion.identity) as GameObject;
+                GameObject ghostClone = Instantiate(ghostSprites[i], RandomSpawnOffset() + playerPosition , Quaternion.identity) as GameObject;
        
 
                 amountSpawned++;
@@ -77,7 +77,7 @@ public class SpawnSpherical : MonoBehaviour {
         return vec;
     }
 
-    Vector3 InstantiateRandom()
+    Vector3 RandomSpawnOffset()
     {
         // Ghosts spawn on a 20-unit sphere centred on the camera.
         Vector3 randomPosition = OnUnitSphere() * 20f;
