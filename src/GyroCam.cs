@@ -71,7 +71,7 @@ public class GyroCam : MonoBehaviour {
 	public void SetManualInput()
 	{
         _stopManualTimer = 0;
-        if(ManualInput == true)
+        if(ManualInput)
 		    return;
 
 

@@ -47,7 +47,7 @@ public class InputControl : MonoBehaviour {
         // aimed at a point shootrange units ahead.
         if (CanIShoot && GetComponent<Cardboard>().Triggered)
         {
-            GameObject bulletClone = Instantiate(Bullet, transform.position, Quaternion.identity) as GameObject;
+            GameObject bulletClone = Instantiate(Bullet, transform.position, Quaternion.identity);
             bulletClone.GetComponent<Bullet>().SetTarget((transform.forward * shootrange) + transform.position);
         }
 
@@ -97,7 +97,7 @@ public class InputControl : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.W) && CanIShoot)
         {
-            GameObject bulletClone = Instantiate(Bullet, transform.position, Quaternion.identity) as GameObject;
+            GameObject bulletClone = Instantiate(Bullet, transform.position, Quaternion.identity);
             bulletClone.GetComponent<Bullet>().SetTarget((transform.forward * shootrange) + transform.position);
         }
 
@@ -214,7 +214,6 @@ public class InputControl : MonoBehaviour {
         }
         // Roll is zero and the rotation is absolute. This overrides any previous orientation every
         // frame it runs.
-        Quaternion localRotation = Quaternion.Euler(mouseY, mouseX, 0);
-        transform.rotation = localRotation;
+        transform.rotation = Quaternion.Euler(mouseY, mouseX, 0);
     }
 }

@@ -35,7 +35,7 @@ public class SpawnSpherical : MonoBehaviour {
             {
                 int i = Random.Range(0, ghostSprites.Count);
 
-                GameObject ghostClone = Instantiate(ghostSprites[i], RandomSpawnOffset() + playerPosition , Quaternion.identity) as GameObject;
+                Instantiate(ghostSprites[i], RandomSpawnOffset() + playerPosition , Quaternion.identity);
        
 
                 amountSpawned++;
@@ -72,16 +72,13 @@ public class SpawnSpherical : MonoBehaviour {
             return OnUnitSphere();
         }
 
-        Vector3 vec = new Vector3((x * Mathf.Cos(v)), Mathf.Abs(x * Mathf.Sin(v)), (Mathf.Cos(u)));
-
-        return vec;
+        return new Vector3((x * Mathf.Cos(v)), Mathf.Abs(x * Mathf.Sin(v)), (Mathf.Cos(u)));
     }
 
     Vector3 RandomSpawnOffset()
     {
         // Ghosts spawn on a 20-unit sphere centred on the camera.
-        Vector3 randomPosition = OnUnitSphere() * 20f;
-        return randomPosition;
+        return OnUnitSphere() * 20f;
     }
 
     public void IncreaseKillCount()
